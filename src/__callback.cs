@@ -706,6 +706,46 @@ namespace 酒店叫醒系统
         public string who; // 4
     }
 
+    /// <summary> 错误原因 </summary>
+    public struct CloopenReason
+    {
+    }
+
+    /// <summary> 回拨信息 </summary>
+    public struct CallbackInfo
+    {
+    }
+
+    /// <summary> 短信发送信息 </summary>
+    public struct SendSMSInfo
+    {
+    }
+
+    /// <summary> 附件下载消息 </summary>
+    public struct IMAttachedDownloadMsg
+    {
+    }
+
+    /// <summary> 收到的IM文本消息 </summary>
+    public struct IMTextReceivedMsg
+    {
+    }
+
+    /// <summary> 收到的带附件消息 </summary>
+    public struct IMAttachedReceivedMsg
+    {
+    }
+
+    /// <summary> 发送的带附件消息 </summary>
+    public struct IMAttachedSendMsg
+    {
+    }
+
+    /// <summary> 消息发送回执 </summary>
+    public struct IMSendReportMsg
+    {
+    }
+
     #endregion
 
     #endregion
