@@ -69,7 +69,8 @@ namespace 酒店叫醒系统
                 {
                     myRequestState.request.Abort();
                 }
-                myRequestState.handle.Unregister(null);
+                if (myRequestState.handle != null)
+                    myRequestState.handle.Unregister(null);
             }
 
         }
