@@ -8,6 +8,7 @@ namespace 酒店叫醒系统.Tests
     public class SettingsTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "wakeup-settings-" + Guid.NewGuid().ToString("N"));
+        private readonly FieldInfo path = typeof(MyUntil).GetField("path", BindingFlags.NonPublic | BindingFlags.Static);
         private readonly string oldPath;
 
         public SettingsTests()
@@ -16,14 +17,13 @@ namespace 酒店叫醒系统.Tests
             Directory.CreateDirectory(Path.Combine(dir, "config"));
             string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "setting.ini");
             File.Copy(shipped, Path.Combine(dir, "config", "setting.ini"));
-            FieldInfo field = typeof(MyUntil).GetField("path", BindingFlags.NonPublic | BindingFlags.Static);
-            oldPath = (string)field.GetValue(null);
-            field.SetValue(null, dir);
+            oldPath = (string)path.GetValue(null);
+            path.SetValue(null, dir);
         }
 
         public void Dispose()
         {
-            typeof(MyUntil).GetField("path", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, oldPath);
+            path.SetValue(null, oldPath);
             Directory.Delete(dir, true);
         }
 
