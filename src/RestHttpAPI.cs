@@ -29,7 +29,7 @@ namespace 酒店叫醒系统
         private void creatPostRequest(RestRequestState requestState)
         {
             DateTime system_time = System.DateTime.Now;
-            string timeStr = system_time.ToString("yyyyMMddhhmmss");
+            string timeStr = system_time.ToString("yyyyMMddHHmmss");
             string account = CCPCall.instance.configInfo.sub_account;
             string token = CCPCall.instance.configInfo.sub_token;
             if (requestState.type == RequestType.VoiceVerifyCode || requestState.type == RequestType.MarketingOut)

@@ -24,6 +24,13 @@ namespace 酒店叫醒系统.Tests
 
         public RestServerFixture()
         {
+            // The tests and the stand-in share a time zone where it is now evening, so that a 12-hour
+            // clock in the signed timestamp is 12 hours off.
+            int offset = (18 - DateTime.UtcNow.Hour + 24) % 24;
+            offset = offset > 14 ? offset - 24 : offset;
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+            TimeZoneInfo.ClearCachedData();
+
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;

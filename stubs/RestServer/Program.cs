@@ -1,10 +1,12 @@
 // Stand-in for the cloud telephony platform's REST server, for the tests and the example only.
 // The real server places phone calls and is not rebuilt: this one checks each request's account,
-// Authorization header and sig, keeps groups, members, cards and calls in memory, answers from them,
-// and writes one console line for each call it would have placed.
+// Authorization header, its timestamp (within five minutes of this machine's clock) and sig, keeps
+// groups, members, cards and calls in memory, answers from them, and writes one console line for each
+// call it would have placed.
 // Start: dotnet run --project stubs/RestServer -- --urls https://localhost:8883
 // Settings (with their defaults): --MainAccount=mainaccount --MainToken=maintoken
 //   --SubAccount=subaccount --SubToken=subtoken --AppId=wakeupapp
+using System.Globalization;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -173,6 +175,8 @@ static bool Signed(HttpRequest request, string account, string token)
         return false;
     }
     return auth.Length == 2 && auth[0] == account
+        && DateTime.TryParseExact(auth[1], "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime sent)
+        && Math.Abs((DateTime.Now - sent).TotalMinutes) < 5
         && request.Query["sig"].ToString() == Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(account + token + auth[1])));
 }
 
