@@ -127,7 +127,7 @@ namespace 酒店叫醒系统
             {
                 Console.WriteLine("RequestType=" + myRequestState.type + ";RequestBody=" + responseString);
 
-                if ((myRequestState.type == RequestType.VoiceVerifyCode || myRequestState.type == RequestType.MarketingOut) && commonInterface != null || restIMInterface != null)
+                if ((myRequestState.type == RequestType.VoiceVerifyCode || myRequestState.type == RequestType.MarketingOut) ? commonInterface != null : restIMInterface != null)
                     parseResponeseBody(myRequestState.type, error, responseString, data);
             }
         }
