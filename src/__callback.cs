@@ -349,16 +349,16 @@ namespace 酒店叫醒系统
         private int index;
         /// <summary>
         /// ByValTStr with SizeConst 128 reserves an inline buffer of 128 characters in the native
-        /// layout; the managed field type does not change that reserved size.
+        /// layout, read into a string field (ByValTStr marshals only strings).
         /// </summary>
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
-        private char name;
+        private string name;
         /// <summary>
         /// Same 128-character inline buffer as the name field; the two fields sit back to back
         /// after the index.
         /// </summary>
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
-        private char guid;
+        private string guid;
     }
 
     /// <summary> 网络状态 </summary>
