@@ -78,9 +78,9 @@ namespace 酒店叫醒系统
 
         private void GetRequestStreamCallback(IAsyncResult asynchronousResult)
         {
+            RestRequestState myRequestState = (RestRequestState)asynchronousResult.AsyncState;
             try
             {
-                RestRequestState myRequestState = (RestRequestState)asynchronousResult.AsyncState;
                 HttpWebRequest myWebRequest = myRequestState.request;
                 Stream postStream = myWebRequest.EndGetRequestStream(asynchronousResult);
 
@@ -94,6 +94,9 @@ namespace 酒店叫醒系统
             {
                 Console.WriteLine(err.Message);
                 Console.WriteLine(err.Source);
+
+                if ((myRequestState.type == RequestType.VoiceVerifyCode || myRequestState.type == RequestType.MarketingOut) ? commonInterface != null : restIMInterface != null)
+                    parseResponeseBody(myRequestState.type, 170000, err.Message, myRequestState.data);
             }
         }
 

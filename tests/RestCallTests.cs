@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -40,6 +42,28 @@ namespace 酒店叫醒系统.Tests
             finally
             {
                 config.main_token = token;
+            }
+        }
+
+        [Fact]
+        public void WakeUpCallToAClosedPortAnswersTransportReason()
+        {
+            var config = CCPCall.instance.configInfo;
+            string port = config.port;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            config.port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+            listener.Stop();
+            try
+            {
+                RestHttpAPI.instance.LandingCalls("13800000005", "wakeup.wav", 1);
+                var info = (MarkingCallInfo)server.Next("onLandingCalls")[1];
+                Assert.Equal(170000, info.reason);
+                Assert.Equal("13800000005", info.called);
+            }
+            finally
+            {
+                config.port = port;
             }
         }
 
