@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Net;
+using System.Security;
 using System.IO;
 using System.Threading;
 using System.Xml;
@@ -662,7 +663,7 @@ namespace 酒店叫醒系统
             bodyBuilder.Append("<appId>").Append(CCPCall.instance.configInfo.app_id).Append("</appId>");
             bodyBuilder.Append("<verifyCode>").Append(cehckCode).Append("</verifyCode>");
             bodyBuilder.Append("<playTimes>").Append(playTimes).Append("</playTimes>");
-            bodyBuilder.Append("<to>").Append(to).Append("</to>");
+            bodyBuilder.Append("<to>").Append(SecurityElement.Escape(to)).Append("</to>");
 
             bodyBuilder.Append("</VoiceVerify>");
 
@@ -688,9 +689,9 @@ namespace 酒店叫醒系统
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><LandingCall>");
 
             bodyBuilder.Append("<appId>").Append(CCPCall.instance.configInfo.app_id).Append("</appId>");
-            bodyBuilder.Append("<mediaName>").Append(mediaName).Append("</mediaName>");
+            bodyBuilder.Append("<mediaName>").Append(SecurityElement.Escape(mediaName)).Append("</mediaName>");
             bodyBuilder.Append("<playTimes>").Append(playTimes).Append("</playTimes>");
-            bodyBuilder.Append("<to>").Append(to).Append("</to>");
+            bodyBuilder.Append("<to>").Append(SecurityElement.Escape(to)).Append("</to>");
 
             bodyBuilder.Append("</LandingCall>");
 
@@ -712,11 +713,11 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<name>").Append(name).Append("</name>");
+            bodyBuilder.Append("<name>").Append(SecurityElement.Escape(name)).Append("</name>");
             bodyBuilder.Append("<type>").Append(type).Append("</type>");
             if (declared != null && declared.Length > 0)
             {
-                bodyBuilder.Append("<declared>").Append(declared).Append("</declared>");
+                bodyBuilder.Append("<declared>").Append(SecurityElement.Escape(declared)).Append("</declared>");
             }
             bodyBuilder.Append("<permission>").Append(permission).Append("</permission>");
 
@@ -741,14 +742,14 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
             if (name != null && name.Length > 0)
             {
-                bodyBuilder.Append("<name>").Append(name).Append("</name>");
+                bodyBuilder.Append("<name>").Append(SecurityElement.Escape(name)).Append("</name>");
             }
             if (declared != null && declared.Length > 0)
             {
-                bodyBuilder.Append("<declared>").Append(declared).Append("</declared>");
+                bodyBuilder.Append("<declared>").Append(SecurityElement.Escape(declared)).Append("</declared>");
             }
             bodyBuilder.Append("<permission>").Append(permission).Append("</permission>");
 
@@ -773,7 +774,7 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
 
             bodyBuilder.Append("</Request>");
 
@@ -795,7 +796,7 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<lastUpdateTime>").Append(lastUpdateTime).Append("</lastUpdateTime>");
+            bodyBuilder.Append("<lastUpdateTime>").Append(SecurityElement.Escape(lastUpdateTime)).Append("</lastUpdateTime>");
 
             bodyBuilder.Append("</Request>");
 
@@ -819,11 +820,11 @@ namespace 酒店叫醒系统
 
             if (groupId != null && groupId.Length > 0)
             {
-                bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+                bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
             }
             if (name != null && name.Length > 0)
             {
-                bodyBuilder.Append("<name>").Append(name).Append("</name>");
+                bodyBuilder.Append("<name>").Append(SecurityElement.Escape(name)).Append("</name>");
             }
 
             bodyBuilder.Append("</Request>");
@@ -847,7 +848,7 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
 
             bodyBuilder.Append("</Request>");
 
@@ -870,10 +871,10 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
             if (declared != null && declared.Length > 0)
             {
-                bodyBuilder.Append("<declared>").Append(declared).Append("</declared>");
+                bodyBuilder.Append("<declared>").Append(SecurityElement.Escape(declared)).Append("</declared>");
             }
 
             bodyBuilder.Append("</Request>");
@@ -897,16 +898,16 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
             if (declared != null && declared.Length > 0)
             {
-                bodyBuilder.Append("<declared>").Append(declared).Append("</declared>");
+                bodyBuilder.Append("<declared>").Append(SecurityElement.Escape(declared)).Append("</declared>");
             }
             bodyBuilder.Append("<confirm>").Append(confirm).Append("</confirm>");
             bodyBuilder.Append("<members>");
             foreach(String member in members)
             {
-                bodyBuilder.Append("<member>").Append(member).Append("</member>");
+                bodyBuilder.Append("<member>").Append(SecurityElement.Escape(member)).Append("</member>");
             }
             bodyBuilder.Append("</members>");
 
@@ -931,11 +932,11 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
             bodyBuilder.Append("<members>");
             foreach (String member in members)
             {
-                bodyBuilder.Append("<member>").Append(member).Append("</member>");
+                bodyBuilder.Append("<member>").Append(SecurityElement.Escape(member)).Append("</member>");
             }
             bodyBuilder.Append("</members>");
 
@@ -960,7 +961,7 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
 
             bodyBuilder.Append("</Request>");
 
@@ -983,7 +984,7 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
 
             bodyBuilder.Append("</Request>");
 
@@ -1022,8 +1023,8 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
-            bodyBuilder.Append("<member>").Append(member).Append("</member>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
+            bodyBuilder.Append("<member>").Append(SecurityElement.Escape(member)).Append("</member>");
             bodyBuilder.Append("<operation>").Append(operation).Append("</operation>");
 
             bodyBuilder.Append("</Request>");
@@ -1047,8 +1048,8 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
-            bodyBuilder.Append("<asker>").Append(asker).Append("</asker>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
+            bodyBuilder.Append("<asker>").Append(SecurityElement.Escape(asker)).Append("</asker>");
             bodyBuilder.Append("<confirm>").Append(confirm).Append("</confirm>");
 
 
@@ -1073,7 +1074,7 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
             bodyBuilder.Append("<confirm>").Append(confirm).Append("</confirm>");
 
 
@@ -1098,7 +1099,7 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<groupId>").Append(groupId).Append("</groupId>");
+            bodyBuilder.Append("<groupId>").Append(SecurityElement.Escape(groupId)).Append("</groupId>");
             bodyBuilder.Append("<rule>").Append(rule).Append("</rule>");
 
 
@@ -1123,8 +1124,8 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<belong>").Append(groupId).Append("</belong>");
-            bodyBuilder.Append("<other>").Append(member).Append("</other>");
+            bodyBuilder.Append("<belong>").Append(SecurityElement.Escape(groupId)).Append("</belong>");
+            bodyBuilder.Append("<other>").Append(SecurityElement.Escape(member)).Append("</other>");
 
 
             bodyBuilder.Append("</Request>");
@@ -1148,12 +1149,12 @@ namespace 酒店叫醒系统
             StringBuilder bodyBuilder = new StringBuilder();
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><Request>");
 
-            bodyBuilder.Append("<belong>").Append(card.groupId).Append("</belong>");
-            bodyBuilder.Append("<voipAccount>").Append(card.voipAccount).Append("</voipAccount>");
-            bodyBuilder.Append("<display>").Append(card.display).Append("</display>");
-            bodyBuilder.Append("<mail>").Append(card.mail).Append("</mail>");
-            bodyBuilder.Append("<tel>").Append(card.tel).Append("</tel>");
-            bodyBuilder.Append("<remark>").Append(card.remark).Append("</remark>");
+            bodyBuilder.Append("<belong>").Append(SecurityElement.Escape(card.groupId)).Append("</belong>");
+            bodyBuilder.Append("<voipAccount>").Append(SecurityElement.Escape(card.voipAccount)).Append("</voipAccount>");
+            bodyBuilder.Append("<display>").Append(SecurityElement.Escape(card.display)).Append("</display>");
+            bodyBuilder.Append("<mail>").Append(SecurityElement.Escape(card.mail)).Append("</mail>");
+            bodyBuilder.Append("<tel>").Append(SecurityElement.Escape(card.tel)).Append("</tel>");
+            bodyBuilder.Append("<remark>").Append(SecurityElement.Escape(card.remark)).Append("</remark>");
 
 
             bodyBuilder.Append("</Request>");

@@ -68,13 +68,12 @@ namespace 酒店叫醒系统.Tests
         }
 
         [Fact]
-        public void UnescapedMediaNameFailsWithTransportReason()
+        public void MediaNameWithMarkupIsPlayedAsWritten()
         {
-            RestHttpAPI.instance.LandingCalls("13800000003", "a<b.wav", 1);
+            RestHttpAPI.instance.LandingCalls("13800000003", "a<b&c.wav", 1);
 
-            var info = (MarkingCallInfo)server.Next("onLandingCalls")[1];
-            Assert.Equal(170000, info.reason);
-            Assert.Equal("13800000003", info.called);
+            Assert.Equal(0, ((MarkingCallInfo)server.Next("onLandingCalls")[1]).reason);
+            server.WaitForConsole(line => line.Contains("13800000003") && line.Contains("a<b&c.wav"));
         }
 
         [Fact]

@@ -48,9 +48,9 @@ namespace 酒店叫醒系统.Tests
         [Fact]
         public void GroupIsCreatedModifiedAndDeleted()
         {
-            string groupId = Create("前台");
+            string groupId = Create("前台 & <大堂>");
             GroupDetail detail = Detail(groupId);
-            Assert.Equal("前台", detail.name);
+            Assert.Equal("前台 & <大堂>", detail.name);
             Assert.Equal("subaccount", detail.owner);
             Assert.Equal("早上好", detail.declared);
             Assert.Equal(1, detail.count);
