@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -50,10 +48,7 @@ namespace 酒店叫醒系统.Tests
         {
             var config = CCPCall.instance.configInfo;
             string port = config.port;
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            config.port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
-            listener.Stop();
+            config.port = RestServerFixture.FreePort().ToString();
             try
             {
                 RestHttpAPI.instance.LandingCalls("13800000005", "wakeup.wav", 1);

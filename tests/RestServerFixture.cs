@@ -31,10 +31,7 @@ namespace 酒店叫醒系统.Tests
             Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
             TimeZoneInfo.ClearCachedData();
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = FreePort();
 
             // tests/bin/<configuration>/net48/ -> stubs/RestServer/bin/<configuration>/net10.0/
             var output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
@@ -62,6 +59,16 @@ namespace 酒店叫醒系统.Tests
             config.port = port.ToString();
             RestHttpAPI.instance.commonInterface = this;
             RestHttpAPI.instance.restIMInterface = this;
+        }
+
+        /// <summary>A loopback port that nothing listens on.</summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         public void Dispose()
