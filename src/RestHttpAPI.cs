@@ -97,7 +97,7 @@ namespace 酒店叫醒系统
                 Console.WriteLine(err.Source);
 
                 if ((myRequestState.type == RequestType.VoiceVerifyCode || myRequestState.type == RequestType.MarketingOut) ? commonInterface != null : restIMInterface != null)
-                    parseResponeseBody(myRequestState.type, 170000, err.Message, myRequestState.data);
+                    parseResponseBody(myRequestState.type, 170000, err.Message, myRequestState.data);
             }
         }
 
@@ -132,7 +132,7 @@ namespace 酒店叫醒系统
                 Console.WriteLine("RequestType=" + myRequestState.type + ";RequestBody=" + responseString);
 
                 if ((myRequestState.type == RequestType.VoiceVerifyCode || myRequestState.type == RequestType.MarketingOut) ? commonInterface != null : restIMInterface != null)
-                    parseResponeseBody(myRequestState.type, error, responseString, data);
+                    parseResponseBody(myRequestState.type, error, responseString, data);
             }
         }
 
@@ -156,7 +156,7 @@ namespace 酒店叫醒系统
             return checkCode;
         }
 
-        private void parseResponeseBody(RequestType type, int error,String bodyData, String data)
+        private void parseResponseBody(RequestType type, int error,String bodyData, String data)
         {
             switch (type)
             {
@@ -647,7 +647,7 @@ namespace 酒店叫醒系统
 
         public String VoiceVerifyCode(String to, int playTimes)
         {
-            String cehckCode = GenerateCheckCode();
+            String checkCode = GenerateCheckCode();
 
             RestRequestState requestState = new RestRequestState();
             requestState.type = RequestType.VoiceVerifyCode;
@@ -661,7 +661,7 @@ namespace 酒店叫醒系统
             bodyBuilder.Append("<?xml version='1.0' encoding='utf-8'?><VoiceVerify>");
 
             bodyBuilder.Append("<appId>").Append(CCPCall.instance.configInfo.app_id).Append("</appId>");
-            bodyBuilder.Append("<verifyCode>").Append(cehckCode).Append("</verifyCode>");
+            bodyBuilder.Append("<verifyCode>").Append(checkCode).Append("</verifyCode>");
             bodyBuilder.Append("<playTimes>").Append(playTimes).Append("</playTimes>");
             bodyBuilder.Append("<to>").Append(SecurityElement.Escape(to)).Append("</to>");
 
@@ -671,7 +671,7 @@ namespace 酒店叫醒系统
 
             creatPostRequest(requestState);
 
-            return cehckCode;
+            return checkCode;
         }
 
         public void LandingCalls(String to, String mediaName, int playTimes)
