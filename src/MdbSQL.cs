@@ -60,8 +60,7 @@ namespace 酒店叫醒系统
             sqlCmd = exeCmd(sql);
             // The reader uses the open connection; callers must close the reader before issuing
             // another command.
-            OleDbDataReader Dr = sqlCmd.ExecuteReader();
-            return Dr;
+            return sqlCmd.ExecuteReader();
         }
         /// <summary>
         /// 返回一个临时表

@@ -29,8 +29,7 @@ namespace 酒店叫醒系统
 
         private void creatPostRequest(RestRequestState requestState)
         {
-            DateTime system_time = System.DateTime.Now;
-            string timeStr = system_time.ToString("yyyyMMddHHmmss");
+            string timeStr = DateTime.Now.ToString("yyyyMMddHHmmss");
             string account = CCPCall.instance.configInfo.sub_account;
             string token = CCPCall.instance.configInfo.sub_token;
             if (requestState.type == RequestType.VoiceVerifyCode || requestState.type == RequestType.MarketingOut)
@@ -44,19 +43,17 @@ namespace 酒店叫醒系统
             Uri siteUri = new Uri(url);
             HttpWebRequest webRequest = WebRequest.Create(siteUri) as HttpWebRequest;
 
-            MyUntil security = new MyUntil();
-            security.setCertificateValidationCallBack();
+            new MyUntil().setCertificateValidationCallBack();
 
             webRequest.Method = postMethod;
             webRequest.Accept = defaultAccept;
             webRequest.ContentType = defaultContentType;
-            Encoding encodingAscII = Encoding.GetEncoding("utf-8");
-            byte[] authorizationValue = encodingAscII.GetBytes(account + ":" + timeStr);
+            byte[] authorizationValue = Encoding.UTF8.GetBytes(account + ":" + timeStr);
             String result_authorization = Convert.ToBase64String(authorizationValue);
             webRequest.Headers.Add("Authorization", result_authorization);
             requestState.request = webRequest;
 
-            IAsyncResult r = (IAsyncResult)webRequest.BeginGetRequestStream(new AsyncCallback(GetRequestStreamCallback), requestState);
+            IAsyncResult r = webRequest.BeginGetRequestStream(new AsyncCallback(GetRequestStreamCallback), requestState);
 
             requestState.handle = ThreadPool.RegisterWaitForSingleObject(r.AsyncWaitHandle, new WaitOrTimerCallback(TimeoutCallback), requestState, 30000, true); 
         }
@@ -106,7 +103,6 @@ namespace 酒店叫醒系统
             RestRequestState myRequestState = (RestRequestState)asynchronousResult.AsyncState;
             String responseString = string.Empty;
             int error = 0;
-            String data = myRequestState.data;
             try
             {
                 HttpWebRequest myHttpWebRequest = myRequestState.request;
@@ -132,7 +128,7 @@ namespace 酒店叫醒系统
                 Console.WriteLine("RequestType=" + myRequestState.type + ";RequestBody=" + responseString);
 
                 if ((myRequestState.type == RequestType.VoiceVerifyCode || myRequestState.type == RequestType.MarketingOut) ? commonInterface != null : restIMInterface != null)
-                    parseResponseBody(myRequestState.type, error, responseString, data);
+                    parseResponseBody(myRequestState.type, error, responseString, myRequestState.data);
             }
         }
 
@@ -149,7 +145,7 @@ namespace 酒店叫醒系统
             {
                 random.GetBytes(randomBytes);
                 number = BitConverter.ToInt32(randomBytes, 0) & int.MaxValue;
-                code = (char)('0' + (char)(number % 10));
+                code = (char)('0' + number % 10);
                 checkCode += code.ToString();
             }
 
@@ -667,7 +663,7 @@ namespace 酒店叫醒系统
 
             bodyBuilder.Append("</VoiceVerify>");
 
-            requestState.postBody = bodyBuilder.ToString(); ;
+            requestState.postBody = bodyBuilder.ToString();
 
             creatPostRequest(requestState);
 
