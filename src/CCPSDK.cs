@@ -160,7 +160,7 @@ namespace 酒店叫醒系统
     public unsafe delegate void onCallPausedByRemote(string callid);
 
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    public unsafe delegate void onCallTransfered(string callid, string destionation);
+    public unsafe delegate void onCallTransfered(string callid, string destination);
 
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public unsafe delegate void onCallMediaDisconnected(string callid, int reason, string recvStreamID);
